@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.IO;
+
+namespace BraveLor.Utils
+{
+    class CommandHelper
+    {
+        public static string SerializeCommand(AdminCommand command)
+        {
+            byte[] array;
+            using (MemoryStream memoryStream = new MemoryStream())
+            {
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binaryFormatter.Serialize(memoryStream, command);
+                memoryStream.Flush();
+                memoryStream.Position = 0;
+                array = memoryStream.ToArray();
+            }
+            return Convert.ToBase64String(array);
+        }
+
+        public static string SerializeCommand(AdminCommand2 command)
+        {
+            byte[] array;
+            using (MemoryStream memoryStream = new MemoryStream())
+            {
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binaryFormatter.Serialize(memoryStream, command);
+                memoryStream.Flush();
+                memoryStream.Position = 0;
+                array = memoryStream.ToArray();
+            }
+            return Convert.ToBase64String(array);
+        }
+
+        public static object DeserializeCommand(string serialCommand)
+        {
+            try
+            {
+                Byte[] commandBytes = Convert.FromBase64String(serialCommand);
+
+                using (var ms = new MemoryStream(commandBytes))
+                {
+                    System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
+                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    ms.Seek(0, SeekOrigin.Begin);
+
+                    return binaryFormatter.Deserialize(ms);
+                }
+            }
+            catch (Exception ex)
+            {
+                AdminService.Log(ex);
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using TTCommons;
+
+namespace TTBackgroundGuard.Balloons.Models
+{
+    public class SearchProviderAddedModel : GenericRevertModel
+    {
+        public SearchProviderAddedModel(BrowserType browserType, string providerName) : base(browserType)
+        {
+            SeachProviderName = providerName;
+            // Key ignores the provider name, so every provider for one browser shares
+            // "TTBG.SearchProvider.Firefox".
+            this.UniqueIgnoreKey = "TTBG.SearchProvider." + browserType;
+        }
+
+        public SearchProviderAddedModel() :this(BrowserType.Chrome, "TestProvider")
+        {
+        }
+
+        public string SeachProviderName { get; private set; }
+    }
+}
