@@ -6,7 +6,6 @@ namespace IWshRuntimeLibrary
     [Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
     [DefaultMember("FullName")]
     [ComImport]
-    [TypeIdentifier]
     public interface IWshShortcut
     {
         string Arguments

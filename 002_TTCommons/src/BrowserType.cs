@@ -1,0 +1,9 @@
+namespace TTCommons
+{
+    public enum BrowserType
+    {
+        Ie,
+        Firefox,
+        Chrome
+    }
+}
