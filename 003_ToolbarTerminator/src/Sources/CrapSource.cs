@@ -12,6 +12,7 @@ using ToolbarTerminator.Scanner;
 using ToolbarTerminator.Utils;
 using ToolbarTerminator.Views;
 using ToolbarTerminator.Views.Forms;
+using ToolbarTerminator.Views.Ballons;
 using ToolbarTerminator.Views.ViewModel;
 using TTCommons.Utils;
 
@@ -433,7 +434,7 @@ namespace ToolbarTerminator.Sources
             // Runs only when the setting is exactly "1".
             if (resetSetting == null || resetSetting.Value != "1") return;
 
-            var homepageSetting = G.Sk.GetEntry("Homepage");
+            var homepageSetting = G.Sk.GetEntry("HomepageUrl");
 
             // Falls back to the language's default homepage when none is stored.
             var homepage = homepageSetting != null

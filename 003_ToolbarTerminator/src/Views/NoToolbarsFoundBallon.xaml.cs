@@ -5,7 +5,6 @@ using AbGui.Commands;
 using System.Windows.Media.Effects;
 using ToolbarTerminator.Views.Forms;
 using AbGui;
-using C = AbGui.Controls;
 
 namespace ToolbarTerminator.Views
 {

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using AbFlexTrans;
 using AbSettings;
-using AbStartup;
 using ToolbarTerminator.Sources;
 using ToolbarTerminator.Views.ViewModel;
 

@@ -1,5 +1,5 @@
-using PritaNix.Commands;
-using PritaNix.Controls.NotifyIcon;
+using AbGui.Commands;
+using AbGui.Controls.NotifyIcon;
 using System.Windows.Controls;
 using ToolbarTerminator.Sources;
 

@@ -1,4 +1,4 @@
-using PritaNix.Controls.NotifyIcon;
+using AbGui.Controls.NotifyIcon;
 using System.Windows.Controls;
 
 namespace ToolbarTerminator.Views.Ballons

@@ -1,6 +1,6 @@
 using ToolbarTerminator.Views.ViewModel;
 using System.Windows.Controls;
-using PritaNix.Controls.NotifyIcon;
+using AbGui.Controls.NotifyIcon;
 
 namespace ToolbarTerminator.Views.Ballons
 {

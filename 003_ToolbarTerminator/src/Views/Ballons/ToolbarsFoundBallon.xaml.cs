@@ -1,6 +1,6 @@
-using PritaNix;
-using PritaNix.Commands;
-using PritaNix.Controls.NotifyIcon;
+using AbGui;
+using AbGui.Commands;
+using AbGui.Controls.NotifyIcon;
 using System;
 using System.Windows.Controls;
 using ToolbarTerminator.Views.Forms;

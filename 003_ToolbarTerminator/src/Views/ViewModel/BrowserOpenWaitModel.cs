@@ -16,7 +16,7 @@ namespace ToolbarTerminator.Views.ViewModel
         private readonly ProcessTimer _processTimer =
             new ProcessTimer(new List<BrowserType>
             {
-                BrowserType.Explorer,
+                BrowserType.Ie,
                 BrowserType.Firefox,
                 BrowserType.Chrome
             });
@@ -73,7 +73,7 @@ namespace ToolbarTerminator.Views.ViewModel
         {
             RequestConfirmation = false;
 
-            IEActive = InstallManager.IsBrowserActive(BrowserType.Explorer);
+            IEActive = InstallManager.IsBrowserActive(BrowserType.Ie);
             FirefoxActive = InstallManager.IsBrowserActive(BrowserType.Firefox);
             ChromeActive = InstallManager.IsBrowserActive(BrowserType.Chrome);
 
@@ -97,7 +97,7 @@ namespace ToolbarTerminator.Views.ViewModel
             foreach (var browserChange in browserChanges)
                 switch (browserChange.BrowserType)
                 {
-                    case BrowserType.Explorer:
+                    case BrowserType.Ie:
                         IEActive = _processTimer.IeActive;
                         break;
                     case BrowserType.Firefox:

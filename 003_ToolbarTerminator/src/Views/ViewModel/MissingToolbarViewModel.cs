@@ -12,12 +12,11 @@ using System.Windows.Controls.Primitives;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using ToolbarTerminator.Utils;
+using ToolbarTerminator.Views.Ballons;
 using AbCommons;
-using AbCommons.Uninstall;
 using AbCommons.UserIdent;
 using AbGui;
 using AbGui.Controls.NotifyIcon;
-using AbLiteRegistration;
 using AbSettings;
 using TTCommons;
 using TTCommons.Utils;
@@ -26,7 +25,7 @@ namespace ToolbarTerminator.Views.ViewModel
 {
     public class MissingToolbarViewModel : ViewModelBase
     {
-        private const string AbApiUrl = "https://api.vendor.example/api/";
+        private static readonly string AbApiUrl = C.S.AbApiUrl;
         private const string Password = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 
         protected string ReportUrl = AbApiUrl + G.S.AppName.ToLower() + "/report.php";

@@ -8,7 +8,6 @@ using ToolbarTerminator.Entities;
 
 using ToolbarTerminator.Sources;
 using TTCommons;
-using TTCommons.Localization;
 
 namespace ToolbarTerminator.Views.ViewModel
 {
@@ -75,7 +74,7 @@ namespace ToolbarTerminator.Views.ViewModel
             {
                 _shouldRemove = value;
 
-                MainModel.Instance.IsServiceStopped = AdminService.IsRunning;
+                MainModel.Instance.IsServiceStopped = !AdminService.IsRunning;
 
                 InvokePropertyChanged("ShouldRemove");
             }

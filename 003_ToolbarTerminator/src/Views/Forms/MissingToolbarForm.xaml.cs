@@ -5,9 +5,9 @@ using ToolbarTerminator.Views.ViewModel;
 
 namespace ToolbarTerminator.Views.Forms
 {
-    public partial class ResetSearchProviderWindow
+    public partial class MissingToolbarForm
     {
-        public ResetSearchProviderWindow()
+        public MissingToolbarForm()
         {
             InitializeComponent();
             HeaderBackground.MouseLeftButtonDown += OnMoveWindow;

@@ -1,0 +1,21 @@
+namespace ToolbarTerminator.Entities.Windows
+{
+    /// <summary>
+    /// A file or folder of a definition.
+    /// </summary>
+    public class FileItem : CrapItem
+    {
+        public FileItem(string path)
+            : base(CrapType.System)
+        {
+            Path = path;
+        }
+
+        public string Path { get; set; }
+
+        public override bool Remove()
+        {
+            return DeletePath(Path);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace ToolbarTerminator.Entities.Windows
+{
+    /// <summary>
+    /// A registry key (ValueName null) or value, by the key's full path.
+    /// </summary>
+    public class RegistryItem : CrapItem
+    {
+        public RegistryItem(string keyName, string valueName)
+            : base(CrapType.System)
+        {
+            KeyName = keyName;
+            ValueName = valueName;
+        }
+
+        public string KeyName { get; set; }
+
+        public string ValueName { get; set; }
+
+        public override bool Remove()
+        {
+            return DeleteRegistry(KeyName, ValueName);
+        }
+    }
+}
