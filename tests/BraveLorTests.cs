@@ -16,17 +16,8 @@ namespace Tests
         [Fact]
         public void ServiceCarriesOutTheProgramsCommands()
         {
-            var serviceDir = Path.GetDirectoryName(typeof(AdminService).Assembly.Location);
-            var lockFile = Path.Combine(Path.GetTempPath(), "bravelor-" + Guid.NewGuid().ToString("N") + ".lock");
-            var service = Process.Start(new ProcessStartInfo("mono-service", "-l:" + lockFile + " -d:" + serviceDir + " BraveLor.exe")
+            using (TestEnvironment.StartAdminService())
             {
-                UseShellExecute = false
-            });
-            service.WaitForExit();
-            try
-            {
-                for (int i = 0; i < 50 && !AdminService.IsRunning; i++)
-                    Thread.Sleep(200);
                 Assert.True(AdminService.IsRunning);
 
                 var folder = TestEnvironment.MakeDirectory(Path.GetTempPath(), "bravelor-" + Guid.NewGuid().ToString("N"), "sub");
@@ -48,11 +39,7 @@ namespace Tests
                 Assert.Equal(true, AdminHelper.ExecuteCommand(new DeleteRegKeyCommand(@"HKEY_LOCAL_MACHINE\" + TestKey + @"\first", null)));
                 Assert.Equal(new[] { "second" }, (string[])AdminHelper.ExecuteCommand(new RetrieveRegistrySubkeysCommand(TestKey)));
             }
-            finally
-            {
-                Process.Start("kill", File.ReadAllText(lockFile).Trim()).WaitForExit();
-                Registry.LocalMachine.DeleteSubKeyTree(TestKey, false);
-            }
+            Registry.LocalMachine.DeleteSubKeyTree(TestKey, false);
         }
 
         [Fact]

@@ -13,42 +13,12 @@ namespace Tests
 {
     public class TTCommonsTests : IDisposable
     {
-        private static string ChromeUserData => Path.Combine(TestEnvironment.LocalAppData, "Google", "Chrome", "User Data");
-        private static string FirefoxProfiles => Path.Combine(TestEnvironment.AppData, "Mozilla", "Firefox", "Profiles");
+        private static string ChromeUserData => TestEnvironment.ChromeUserData;
+        private static string FirefoxProfiles => TestEnvironment.FirefoxProfiles;
 
         public void Dispose()
         {
-            if (Directory.Exists(ChromeUserData)) Directory.Delete(ChromeUserData, true);
-            if (Directory.Exists(FirefoxProfiles)) Directory.Delete(FirefoxProfiles, true);
-            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Internet Explorer", false);
-            Registry.LocalMachine.DeleteSubKeyTree(@"Software\Mozilla\Mozilla Firefox", false);
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe", false);
-        }
-
-        /// <summary>
-        /// Chrome: install path in the registry, a profile with Preferences; returns the profile.
-        /// </summary>
-        public static string InstallChrome(string version = "120.0.6099.71", string profile = "Default")
-        {
-            var install = TestEnvironment.MakeDirectory(Path.GetTempPath(), "chrome-" + Guid.NewGuid().ToString("N"));
-            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
-                key.SetValue("Path", install);
-            var profilePath = TestEnvironment.MakeDirectory(ChromeUserData, profile);
-            File.WriteAllText(Path.Combine(profilePath, "Preferences"),
-                "{\"extensions\":{\"last_chrome_version\":\"" + version + "\"},\"homepage\":\"http://start.example\"}");
-            return profilePath;
-        }
-
-        public static void InstallFirefox()
-        {
-            TestEnvironment.MakeDirectory(FirefoxProfiles, "abc.default");
-            Registry.LocalMachine.CreateSubKey(@"Software\Mozilla\Mozilla Firefox\45.0.2 (x86 en-US)").Close();
-        }
-
-        public static void InstallIe()
-        {
-            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer"))
-                key.SetValue("svcVersion", "11.0.9600.17843");
+            TestEnvironment.Cleanup();
         }
 
         [Fact]
@@ -56,9 +26,9 @@ namespace Tests
         {
             Assert.Empty(InstallManager.GetInstalledBrowser());
 
-            InstallChrome();
-            InstallFirefox();
-            InstallIe();
+            TestEnvironment.InstallChrome();
+            TestEnvironment.InstallFirefox();
+            TestEnvironment.InstallIe();
 
             Assert.Equal(new[] { BrowserType.Ie, BrowserType.Firefox, BrowserType.Chrome }, InstallManager.GetInstalledBrowser().ToArray());
             Assert.Equal("11.0", InstallManager.GetBrowserVersion(BrowserType.Ie));
@@ -141,7 +111,7 @@ namespace Tests
         [Fact]
         public void MinimumVersionComparison()
         {
-            InstallChrome("34.0.1847.116");
+            TestEnvironment.InstallChrome("34.0.1847.116");
 
             Assert.True(InstallManager.IsMinChromeVersionInstalled(true, 33, 5));
             Assert.True(InstallManager.IsMinChromeVersionInstalled(true, 34, 0, 1847));

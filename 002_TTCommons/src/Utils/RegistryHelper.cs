@@ -10,13 +10,14 @@ namespace TTCommons.Utils
     {
         /// <summary>
         /// The hive named at the start of fullPath (a fresh handle, so closing it leaves
-        /// Registry.CurrentUser and the others usable); subKey gets the rest of the path.
+        /// Registry.CurrentUser and the others usable); subKey gets the rest of the path, with
+        /// doubled and trailing separators dropped as Windows does.
         /// </summary>
         public static RegistryKey GetRootKey(string fullPath, out string subKey)
         {
             int separator = fullPath.IndexOf('\\');
             string hiveName = separator < 0 ? fullPath : fullPath.Substring(0, separator);
-            subKey = separator < 0 ? "" : fullPath.Substring(separator + 1).TrimEnd('\\');
+            subKey = separator < 0 ? "" : fullPath.Substring(separator + 1).Replace(@"\\", @"\").TrimEnd('\\');
 
             RegistryHive hive;
             switch (hiveName.ToUpperInvariant())
