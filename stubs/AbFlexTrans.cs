@@ -64,20 +64,16 @@ namespace AbFlexTrans
         }
     }
 
+    /// <summary>
+    /// The languages are those of G.GetLanguages; the choice is kept by G.Language.
+    /// </summary>
     public class LanguageManager
     {
-        private LanguageManager(SettingsKeeper keeper)
-        {
-            Keeper = keeper;
-        }
-
         public static LanguageManager Instance { get; private set; }
-
-        public SettingsKeeper Keeper { get; }
 
         public static void InitializeLanguageManager(SettingsKeeper keeper)
         {
-            Instance = new LanguageManager(keeper);
+            Instance = new LanguageManager();
         }
 
         public List<LanguageInfo> GetSupportedLanguages()

@@ -115,7 +115,7 @@ namespace AbSettings
             log(ex.ToString());
         }
 
-        public static string GetLocalAppDataPath()
+        internal static string GetLocalAppDataPath()
         {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), AppName);
         }

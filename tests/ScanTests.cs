@@ -39,14 +39,14 @@ namespace Tests
             TestEnvironment.Cleanup();
         }
 
-        public static void WriteDefinitions(params object[] definitions)
+        private static void WriteDefinitions(params object[] definitions)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(G.U.UserFilePath));
             File.WriteAllText(G.U.UserFilePath, JsonConvert.SerializeObject(new { InfoVersion = 1, UnwantedStuffDefinitions = definitions }));
             DefinitionSource.Reload();
         }
 
-        public static Dictionary<CrapDefinition, CrapListItem> ScanNow()
+        private static Dictionary<CrapDefinition, CrapListItem> ScanNow()
         {
             CrapSource.Instance.Scan();
             TestEnvironment.WaitUntil(() => !CrapSource.Instance.IsScanning);
@@ -251,7 +251,7 @@ namespace Tests
             {
                 new UnwantedChromePlugin("abc"), new FirefoxRegPlugin(@"HKEY_CURRENT_USER\Software\Mozilla", "x@y"),
                 new FirefoxSearchProvider { SearchProviderXml = "/p/s.xml" }, new IEExtension("{id}"), new ShortcutItem(CrapType.Chrome, "/d/c.lnk"),
-                new FileItem("/f") { NeedWindowsRestart = true }
+                new FirefoxXpiPlugin("/x.xpi"), new FileItem("/f") { NeedWindowsRestart = true }
             };
             var settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects };
 
@@ -259,7 +259,8 @@ namespace Tests
 
             Assert.Equal(JsonConvert.SerializeObject(items, settings), JsonConvert.SerializeObject(restored, settings));
             Assert.Equal(CrapType.Chrome, restored[4].CrapType);
-            Assert.True(restored[5].NeedWindowsRestart);
+            Assert.True(restored[6].NeedWindowsRestart);
+            Assert.Equal(CrapType.Firefox, restored[5].CrapType);
         }
     }
 }

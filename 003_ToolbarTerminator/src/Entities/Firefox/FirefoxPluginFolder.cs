@@ -1,21 +1,15 @@
+using ToolbarTerminator.Entities.Windows;
+
 namespace ToolbarTerminator.Entities.Firefox
 {
     /// <summary>
     /// An unpacked extension folder named by the extension id.
     /// </summary>
-    public class FirefoxPluginFolder : CrapItem
+    public class FirefoxPluginFolder : FileItem
     {
         public FirefoxPluginFolder(string path)
-            : base(CrapType.Firefox)
+            : base(CrapType.Firefox, path)
         {
-            Path = path;
-        }
-
-        public string Path { get; set; }
-
-        public override bool Remove()
-        {
-            return DeletePath(Path);
         }
     }
 }

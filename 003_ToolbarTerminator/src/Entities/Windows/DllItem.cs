@@ -5,15 +5,12 @@ namespace ToolbarTerminator.Entities.Windows
     /// <summary>
     /// A registered DLL: it is unregistered (regsvr32 /u), then deleted.
     /// </summary>
-    public class DllItem : CrapItem
+    public class DllItem : FileItem
     {
         public DllItem(string path)
-            : base(CrapType.System)
+            : base(path)
         {
-            Path = path;
         }
-
-        public string Path { get; set; }
 
         public override bool Remove()
         {
@@ -25,7 +22,7 @@ namespace ToolbarTerminator.Entities.Windows
             {
                 AbSettings.G.log(e);
             }
-            return DeletePath(Path);
+            return base.Remove();
         }
     }
 }

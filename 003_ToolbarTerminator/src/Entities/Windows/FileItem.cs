@@ -6,7 +6,12 @@ namespace ToolbarTerminator.Entities.Windows
     public class FileItem : CrapItem
     {
         public FileItem(string path)
-            : base(CrapType.System)
+            : this(CrapType.System, path)
+        {
+        }
+
+        protected FileItem(CrapType crapType, string path)
+            : base(crapType)
         {
             Path = path;
         }

@@ -6,7 +6,12 @@ namespace ToolbarTerminator.Entities.Windows
     public class RegistryItem : CrapItem
     {
         public RegistryItem(string keyName, string valueName)
-            : base(CrapType.System)
+            : this(CrapType.System, keyName, valueName)
+        {
+        }
+
+        protected RegistryItem(CrapType crapType, string keyName, string valueName)
+            : base(crapType)
         {
             KeyName = keyName;
             ValueName = valueName;
