@@ -20,7 +20,7 @@ namespace Tests
             {
                 Assert.True(AdminService.IsRunning);
 
-                var folder = TestEnvironment.MakeDirectory(Path.GetTempPath(), "bravelor-" + Guid.NewGuid().ToString("N"), "sub");
+                var folder = TestEnvironment.MakeDirectory(TestEnvironment.Scratch, "bravelor-" + Guid.NewGuid().ToString("N"), "sub");
                 File.WriteAllText(Path.Combine(folder, "file.txt"), "x");
                 Assert.Equal(true, AdminHelper.ExecuteCommand(new FileRemoveCommand(Path.GetDirectoryName(folder))));
                 Assert.False(Directory.Exists(folder));

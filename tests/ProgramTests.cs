@@ -128,7 +128,7 @@ namespace Tests
         [Fact]
         public void MissingToolbarReportIsPostedToTheApiAddress()
         {
-            var folder = TestEnvironment.MakeDirectory(Path.GetTempPath(), "vendor-" + Guid.NewGuid().ToString("N"));
+            var folder = TestEnvironment.MakeDirectory(TestEnvironment.Scratch, "vendor-" + Guid.NewGuid().ToString("N"));
             var port = new Random().Next(20000, 40000);
             C.S["AbApiUrl"] = "http://127.0.0.1:" + port + "/api/";
             var server = Process.Start(new ProcessStartInfo("mono", "VendorServer.exe " + port + " " + folder) { UseShellExecute = false, RedirectStandardOutput = true });

@@ -24,7 +24,7 @@ namespace Tests
     {
         private const string ChromeId = "abcdefghijklmnopabcdefghijklmnop";
         private const string IeId = "{AAAAAAAA-2222-3333-4444-BBBBBBBBBBBB}";
-        private readonly string _folder = TestEnvironment.MakeDirectory(Path.GetTempPath(), "bad-" + Guid.NewGuid().ToString("N"));
+        private readonly string _folder = TestEnvironment.MakeDirectory(TestEnvironment.Scratch, "bad-" + Guid.NewGuid().ToString("N"));
         private Process _process;
 
         public ScanTests()

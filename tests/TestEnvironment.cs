@@ -24,6 +24,11 @@ namespace Tests
         public static string FirefoxProfiles => Path.Combine(AppData, "Mozilla", "Firefox", "Profiles");
         public static string Desktop => Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 
+        /// <summary>
+        /// Folders and files the tests make outside the profiles, inside the temporary HOME.
+        /// </summary>
+        public static string Scratch => Path.Combine(Environment.GetEnvironmentVariable("HOME"), "scratch");
+
         private static readonly string[] UserKeys =
         {
             @"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe", @"Software\Google", @"Software\Mozilla",
@@ -67,7 +72,7 @@ namespace Tests
         /// </summary>
         public static string InstallChrome(string version = "120.0.6099.71", string profile = "Default")
         {
-            var install = MakeDirectory(Path.GetTempPath(), "chrome-" + Guid.NewGuid().ToString("N"));
+            var install = MakeDirectory(Scratch, "chrome-" + Guid.NewGuid().ToString("N"));
             using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe"))
                 key.SetValue("Path", install);
             var profilePath = MakeDirectory(ChromeUserData, profile);
@@ -98,7 +103,7 @@ namespace Tests
         /// </summary>
         public static Process StartFakeBrowser(string name)
         {
-            var folder = MakeDirectory(Path.GetTempPath(), "fakebrowser-" + Guid.NewGuid().ToString("N"));
+            var folder = MakeDirectory(Scratch, "fakebrowser-" + Guid.NewGuid().ToString("N"));
             var exe = Path.Combine(folder, name);
             File.Copy("/bin/sleep", exe);
             Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
@@ -111,7 +116,7 @@ namespace Tests
         public static IDisposable StartAdminService()
         {
             var serviceDir = Path.GetDirectoryName(typeof(AdminService).Assembly.Location);
-            var lockFile = Path.Combine(Path.GetTempPath(), "bravelor-" + Guid.NewGuid().ToString("N") + ".lock");
+            var lockFile = Path.Combine(Scratch, "bravelor-" + Guid.NewGuid().ToString("N") + ".lock");
             Process.Start(new ProcessStartInfo("mono-service", "-l:" + lockFile + " -d:" + serviceDir + " BraveLor.exe") { UseShellExecute = false }).WaitForExit();
             for (int i = 0; i < 50 && !AdminService.IsRunning; i++)
                 Thread.Sleep(200);
