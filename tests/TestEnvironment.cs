@@ -43,6 +43,18 @@ namespace Tests
         };
 
         /// <summary>
+        /// Cleanup deletes the desktop, the browsers' profiles and registry keys under HOME: unless
+        /// HOME is a temporary folder, every test fails at its first use of these helpers, before
+        /// it makes or deletes anything.
+        /// </summary>
+        static TestEnvironment()
+        {
+            var home = Path.GetFullPath(Environment.GetEnvironmentVariable("HOME") ?? "/");
+            if (!home.StartsWith(Path.GetFullPath(Path.GetTempPath())))
+                throw new InvalidOperationException("HOME (" + home + ") is not under the temporary folder; run the tests as the README says.");
+        }
+
+        /// <summary>
         /// What the program sets at start.
         /// </summary>
         public static void UseProgramSettings()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.ServiceProcess;
+using System.Threading;
 using System.Windows;
 using AbGui;
 using AbSettings;
@@ -36,7 +37,13 @@ namespace ToolbarTerminator
 
             if (e.Args.Contains(ScheduledScanArgument))
             {
-                CrapSource.Instance.ScanCompleted += source => Dispatcher.BeginInvoke(new Action(ShowScheduledScanResult));
+                CrapSource.ScanCompleteHandler showResult = null;
+                showResult = source =>
+                {
+                    CrapSource.Instance.ScanCompleted -= showResult;
+                    Dispatcher.BeginInvoke(new Action(ShowScheduledScanResult));
+                };
+                CrapSource.Instance.ScanCompleted += showResult;
                 CrapSource.Instance.Scan();
                 return;
             }
@@ -46,7 +53,7 @@ namespace ToolbarTerminator
             MainWindow.Show();
             CrapSource.Instance.Scan();
             if (C.Instance.AutomaticUpdatesEnabled)
-                CheckForUpdates(true);
+                ThreadPool.QueueUserWorkItem(state => CheckForUpdates(true));
         }
 
         private static void ShowScheduledScanResult()
@@ -84,10 +91,12 @@ namespace ToolbarTerminator
         public static void CheckForUpdates(bool silent)
         {
             string content;
+            int infoVersion;
             try
             {
                 using (var client = new WebClient())
                     content = client.DownloadString(C.S.UpdateUrl);
+                infoVersion = (int?)JObject.Parse(content)["InfoVersion"] ?? 0;
             }
             catch (Exception ex)
             {
@@ -97,11 +106,11 @@ namespace ToolbarTerminator
                 return;
             }
 
-            if (((int?)JObject.Parse(content)["InfoVersion"] ?? 0) > G.U.InfoVersion)
+            if (infoVersion > G.U.InfoVersion)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(G.U.UserFilePath));
                 File.WriteAllText(G.U.UserFilePath, content);
-                C.N.Balloon(new InfoFileUpdatedBallon(), 8000);
+                Current.Dispatcher.BeginInvoke(new Action(() => C.N.Balloon(new InfoFileUpdatedBallon(), 8000)));
             }
             else if (!silent)
                 MessageBox.Show(C.L.NoUpdateFound);

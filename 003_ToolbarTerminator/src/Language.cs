@@ -540,6 +540,10 @@ namespace ToolbarTerminator
         [AbSettings.GermanAttribute("Ausgewählte entfernen")]
         public string RemoveSelected { get; set; }
 
+        [System.ComponentModel.DefaultValueAttribute("Select all")]
+        [AbSettings.GermanAttribute("Alle auswählen")]
+        public string SelectAll { get; set; }
+
         [System.ComponentModel.DefaultValueAttribute("Close Browsers")]
         [AbSettings.GermanAttribute("Browser schließen")]
         public string CloseAllBrowser { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using AbGui;
 using AbSettings;
 using TTBackgroundGuard.Balloons;
@@ -35,7 +36,7 @@ namespace TTBackgroundGuard
             else
                 balloon = new ShortcutArgumentBalloon();
             balloon.DataContext = model;
-            ToolbarTerminator.C.N.Balloon(balloon, 30000);
+            ToolbarTerminator.C.N.Balloon(balloon, 30000, PopupAnimation.Slide, false);
         }
     }
 }

@@ -316,11 +316,15 @@ namespace ToolbarTerminator.Sources
 
                     AllRemovalsSuccesful = removalResult.Item2;
 
-                    ScanCompleted += obj =>
+                    // Runs once, after the rescan that follows this removal.
+                    ScanCompleteHandler showResult = null;
+                    showResult = obj =>
                     {
+                        ScanCompleted -= showResult;
                         // Also reported as success when the rescan finds nothing left.
                         ShowRemovalResult(AllRemovalsSuccesful || !List.Any());
                     };
+                    ScanCompleted += showResult;
 
                     Scan();
                     AutostartModel.Instance.Scan();

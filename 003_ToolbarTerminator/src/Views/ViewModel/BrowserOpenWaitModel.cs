@@ -21,6 +21,11 @@ namespace ToolbarTerminator.Views.ViewModel
                 BrowserType.Chrome
             });
 
+        public BrowserOpenWaitModel()
+        {
+            _processTimer.BrowserChanges += BrowserHasBeenChanged;
+        }
+
         private bool _ieActive;
 
         public bool IEActive
@@ -80,7 +85,6 @@ namespace ToolbarTerminator.Views.ViewModel
             // When no browser is open, removal starts at once and the timer never runs.
             if (RemoveStuff()) return;
 
-            _processTimer.BrowserChanges += BrowserHasBeenChanged;
             _processTimer.Start();
         }
 
