@@ -128,7 +128,7 @@ namespace Tests
         public static IDisposable StartAdminService()
         {
             var serviceDir = Path.GetDirectoryName(typeof(AdminService).Assembly.Location);
-            var lockFile = Path.Combine(Scratch, "bravelor-" + Guid.NewGuid().ToString("N") + ".lock");
+            var lockFile = Path.Combine(MakeDirectory(Scratch), "bravelor-" + Guid.NewGuid().ToString("N") + ".lock");
             Process.Start(new ProcessStartInfo("mono-service", "-l:" + lockFile + " -d:" + serviceDir + " BraveLor.exe") { UseShellExecute = false }).WaitForExit();
             for (int i = 0; i < 50 && !AdminService.IsRunning; i++)
                 Thread.Sleep(200);
