@@ -242,7 +242,7 @@ namespace ToolbarTerminator
                         // attribute.
                         if (string.IsNullOrEmpty(value))
                         {
-                            AbSettings.G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", defaultValueString));
+                            AbSettings.G.log(string.Format("PROPERTY {0} NOT SET! Replacing with DefaultValue ", prop));
                             typeof (Language).GetProperty(prop).SetValue(this, defaultValueString, null);
                         }
                         //store it in the dictionary

@@ -96,6 +96,8 @@ namespace ToolbarTerminator.Scanner
                         CrapSource.Instance.AddUnwantedStuff(def, unwantedChromePlugin);
                     }
                 }
+
+                k.Close();
             }
         }
 

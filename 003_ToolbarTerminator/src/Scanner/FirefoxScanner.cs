@@ -123,6 +123,8 @@ namespace ToolbarTerminator.Scanner
                         CrapSource.Instance.AddUnwantedStuff(def, regPlugin);
                     }
                 }
+
+                k.Close();
             }
         }
 

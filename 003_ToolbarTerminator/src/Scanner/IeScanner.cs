@@ -109,6 +109,7 @@ namespace ToolbarTerminator.Scanner
                     }
                 }
 
+                currentUserClsidRegKey?.Close();
                 currentUserRootKey.Close();
 
                 var getSubkeysCommand = new RetrieveRegistrySubkeysCommand(localMachineClsidPath);
@@ -200,6 +201,8 @@ namespace ToolbarTerminator.Scanner
                             }
                         }
                     }
+
+                    key.Close();
                 }
             }
         }
@@ -237,6 +240,8 @@ namespace ToolbarTerminator.Scanner
                             }
                         }
                     }
+
+                    key.Close();
                 }
             }
         }
@@ -249,15 +254,19 @@ namespace ToolbarTerminator.Scanner
                 // Wow6432Node view.
                 RegistryKey rootKeyCurrentUser = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\SearchScopes\");
                 FindSearchScopeInKey(def, rootKeyCurrentUser);
+                rootKeyCurrentUser?.Close();
 
                 RegistryKey rootKeyLocalMachine = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Internet Explorer\SearchScopes\");
                 FindSearchScopeInKey(def, rootKeyLocalMachine);
+                rootKeyLocalMachine?.Close();
 
                 RegistryKey rootKeyCurrentUser64 = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
                 FindSearchScopeInKey(def, rootKeyCurrentUser64);
+                rootKeyCurrentUser64?.Close();
 
                 RegistryKey rootKeyLocalMachine64 = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
                 FindSearchScopeInKey(def, rootKeyLocalMachine64);
+                rootKeyLocalMachine64?.Close();
             }
         }
         private static void FindSearchScopeInKey(CrapDefinition def, RegistryKey searchKey)
@@ -287,6 +296,8 @@ namespace ToolbarTerminator.Scanner
                             CrapSource.Instance.AddUnwantedStuff(def, ieSarchProvider);
                         }
                     }
+
+                    searchProviderKey.Close();
                 }
             }
         }

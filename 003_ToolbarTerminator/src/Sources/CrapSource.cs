@@ -292,16 +292,21 @@ namespace ToolbarTerminator.Sources
             {
                 ThreadPool.QueueUserWorkItem(param =>
                 {
-                    if (IsBusy)
+                    // Checked and set under the lock that Scan takes, so no scan or second
+                    // removal starts in between.
+                    lock (_lock)
                     {
-                        return;
+                        if (IsBusy)
+                        {
+                            return;
+                        }
+
+                        IsRemoving = true;
                     }
 
                     G.log("Starting toolbar removal...");
 
                     OverviewModel.Instance.ShouldRemove = false;
-
-                    IsRemoving = true;
 
                     var removalResult = RemoveStuff();
 
@@ -404,6 +409,8 @@ namespace ToolbarTerminator.Sources
             var oldList = JsonConvert.DeserializeObject<List<CrapItem>>(
                 G.Sk.GetValue("RemoveOnReboot", "[]"), _serializerSettings);
 
+            // The persisted list already holds what an earlier removal of this run queued.
+            _removeOnReboot.Clear();
             _removeOnReboot.AddRange(oldList);
         }
 

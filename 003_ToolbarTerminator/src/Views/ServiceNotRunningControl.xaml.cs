@@ -42,6 +42,7 @@ namespace ToolbarTerminator.Views
                     // Waits at most 10000 ms (10 s); if the installer is still running then, the
                     // service is started anyway.
                     process.WaitForExit( 10000 );
+                    process.Dispose();
                 }
                 App.StartService();
                 ViewModel.MainModel.Instance.IsServiceStopped = false;

@@ -120,12 +120,21 @@ namespace ToolbarTerminator.Views.ViewModel
             ThreadPool.QueueUserWorkItem(
                 param =>
                     {
-                        var message = GetMessage();
+                        bool success;
+                        try
+                        {
+                            var message = GetMessage();
 
-                        message = CryptoHelper.Encrypt(message, Password);
-                        var iv = CryptoHelper.Iv(Password);
+                            message = CryptoHelper.Encrypt(message, Password);
+                            var iv = CryptoHelper.Iv(Password);
 
-                        var success = SendData(Email, message, iv);
+                            success = SendData(Email, message, iv);
+                        }
+                        catch (Exception e)
+                        {
+                            G.log(e);
+                            success = false;
+                        }
 
                         Application.Current.Dispatcher.BeginInvoke(new ThreadStart(() =>
                         {
@@ -293,9 +302,12 @@ namespace ToolbarTerminator.Views.ViewModel
                         {
                             message.AppendLine("    " + subKeyStr + ": " + displayName);
                         }
+
+                        subKey.Close();
                     }
 
                     message.AppendLine();
+                    key.Close();
                 }
             }
         }
@@ -349,6 +361,7 @@ namespace ToolbarTerminator.Views.ViewModel
                         message.AppendLine("    " + valueString + ": " + value);
                     }
                     message.AppendLine();
+                    key.Close();
                 }
             }
         }
@@ -365,6 +378,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key.Close();
             }
 
             RegistryKey key2 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run");
@@ -377,6 +391,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key2.Close();
             }
 
             RegistryKey key3 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnce");
@@ -389,6 +404,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key3.Close();
             }
 
             RegistryKey key4 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce");
@@ -401,6 +417,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key4.Close();
             }
 
             RegistryKey key5 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run");
@@ -413,6 +430,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key5.Close();
             }
 
             RegistryKey key6 = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\RunOnce");
@@ -425,6 +443,7 @@ namespace ToolbarTerminator.Views.ViewModel
                 }
 
                 message.AppendLine();
+                key6.Close();
             }
         }
 
@@ -512,7 +531,12 @@ namespace ToolbarTerminator.Views.ViewModel
                     var cmdLine = retObject["CommandLine"].ToString();
                     message.AppendLine("    " + name + " (" + cmdLine + ")");
                 }
+
+                retObject?.Dispose();
             }
+
+            retObjectCollection.Dispose();
+            searcher.Dispose();
 
             message.AppendLine();
         }
@@ -634,8 +658,10 @@ namespace ToolbarTerminator.Views.ViewModel
                     {
                         RegistryKey subKey = key.OpenSubKey(subKeyStr);
                         message.AppendLine("    " + subKeyStr + ": " + subKey.GetValue("Path"));
+                        subKey.Close();
                     }
                     message.AppendLine();
+                    key.Close();
                 }
             }
         }
@@ -662,6 +688,7 @@ namespace ToolbarTerminator.Views.ViewModel
                     }
 
                     message.AppendLine();
+                    key.Close();
                 }
             }
         }
@@ -691,6 +718,7 @@ namespace ToolbarTerminator.Views.ViewModel
                     }
 
                     message.AppendLine();
+                    key.Close();
                 }
             }
         }
