@@ -11,9 +11,4 @@ namespace BraveLor
     {
         public abstract object Execute();
     }
-
-    [Serializable]
-    public abstract class AdminCommand2 : AdminCommand
-    {
-    }
 }

@@ -1,6 +1,6 @@
 using System;
-using System.Linq;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace BraveLor.Utils
 {
@@ -11,23 +11,7 @@ namespace BraveLor.Utils
             byte[] array;
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
-                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                binaryFormatter.Serialize(memoryStream, command);
-                memoryStream.Flush();
-                memoryStream.Position = 0;
-                array = memoryStream.ToArray();
-            }
-            return Convert.ToBase64String(array);
-        }
-
-        public static string SerializeCommand(AdminCommand2 command)
-        {
-            byte[] array;
-            using (MemoryStream memoryStream = new MemoryStream())
-            {
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
-                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                BinaryFormatter binaryFormatter = new BinaryFormatter();
                 binaryFormatter.Serialize(memoryStream, command);
                 memoryStream.Flush();
                 memoryStream.Position = 0;
@@ -44,8 +28,7 @@ namespace BraveLor.Utils
 
                 using (var ms = new MemoryStream(commandBytes))
                 {
-                    System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter =
-                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    BinaryFormatter binaryFormatter = new BinaryFormatter();
                     ms.Seek(0, SeekOrigin.Begin);
 
                     return binaryFormatter.Deserialize(ms);
