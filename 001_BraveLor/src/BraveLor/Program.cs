@@ -90,11 +90,11 @@ namespace BraveLor
 
         private static ServiceController GetServiceController(string serviceName)
         {
-            var sc = ServiceController.GetServices();
-            foreach (var i in sc)
+            var services = ServiceController.GetServices();
+            foreach (var service in services)
             {
-                if (string.Equals(i.ServiceName, serviceName, StringComparison.OrdinalIgnoreCase))
-                    return i;
+                if (string.Equals(service.ServiceName, serviceName, StringComparison.OrdinalIgnoreCase))
+                    return service;
             }
             return null;
         }
