@@ -15,45 +15,45 @@ namespace TTCommons.Utils
         /// <returns>True if window is closed and wont opened again, false in case of an error or window will be opened again</returns>
         public static bool CloseBrowser(BrowserType type)
         {
-            var kp = KnownProcess.NONE;
+            var knownProcess = KnownProcess.NONE;
             switch (type)
             {
                 case BrowserType.Firefox:
-                    kp = KnownProcess.FIREFOX;
+                    knownProcess = KnownProcess.FIREFOX;
                     break;
                 case BrowserType.Chrome:
-                    kp = KnownProcess.CHROME;
+                    knownProcess = KnownProcess.CHROME;
                     break;
                 case BrowserType.Ie:
-                    kp = KnownProcess.IE;
+                    knownProcess = KnownProcess.IE;
                     break;
             }
 
-            if (kp != KnownProcess.NONE)
-                ProcessChecker.KillProcess(kp);
+            if (knownProcess != KnownProcess.NONE)
+                ProcessChecker.KillProcess(knownProcess);
 
-            return !ProcessChecker.IsActive(kp);
+            return !ProcessChecker.IsActive(knownProcess);
         }
 
         public static string GetChromeBrowserInstallPath()
         {
-            RegistryKey regHlmCurrent = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
-                                        Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
-                                        Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
-                                        Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe");
+            RegistryKey appPathsKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
+                                      Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
+                                      Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe") ??
+                                      Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe");
 
-            RegistryKey regHklm = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
-                                  Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
-                                  Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
-                                  Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome");
+            RegistryKey uninstallKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
+                                       Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
+                                       Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome") ??
+                                       Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Google Chrome");
 
-            if (regHklm == null)
-                return regHlmCurrent != null ? regHlmCurrent.GetValue("Path")?.ToString() : null;
+            if (uninstallKey == null)
+                return appPathsKey != null ? appPathsKey.GetValue("Path")?.ToString() : null;
 
-            object installLocation = regHklm.GetValue("InstallLocation");
+            object installLocation = uninstallKey.GetValue("InstallLocation");
 
             if (installLocation == null)
-                return regHlmCurrent != null ? regHlmCurrent.GetValue("Path")?.ToString() : null;
+                return appPathsKey != null ? appPathsKey.GetValue("Path")?.ToString() : null;
 
             // Normalisation
             string returnValue = installLocation.ToString();
@@ -91,50 +91,50 @@ namespace TTCommons.Utils
                     : Path.Combine(profilePathDefault, dir);
             
             // check if directory "Profile" exists
-            string profilePath_2 = Path.Combine(profilePathChrome, "Profile");
-            if (Directory.Exists(profilePath_2))
+            string profilePathProfile = Path.Combine(profilePathChrome, "Profile");
+            if (Directory.Exists(profilePathProfile))
                 return string.IsNullOrEmpty(dir) 
-                    ? profilePath_2 
-                    : Path.Combine(profilePath_2, dir);
+                    ? profilePathProfile 
+                    : Path.Combine(profilePathProfile, dir);
 
             // check if directory "Profile 0" exists
             for (int i = 0; i <= 20; i++)
             {
-                string profilePath_3 = Path.Combine(profilePathChrome, "Profile " + i);
-                if (Directory.Exists(profilePath_3))
+                string numberedProfilePath = Path.Combine(profilePathChrome, "Profile " + i);
+                if (Directory.Exists(numberedProfilePath))
                     return string.IsNullOrEmpty(dir) 
-                        ? profilePath_3 
-                        : Path.Combine(profilePath_3, dir);
+                        ? numberedProfilePath 
+                        : Path.Combine(numberedProfilePath, dir);
             }
 
             // check if directory "Profile0" exists
             for (int i = 0; i <= 20; i++)
             {
-                string profilePath_4 = Path.Combine(profilePathChrome, "Profile" + i);
-                if (Directory.Exists(profilePath_4))
+                string numberedProfilePath = Path.Combine(profilePathChrome, "Profile" + i);
+                if (Directory.Exists(numberedProfilePath))
                     return string.IsNullOrEmpty(dir) 
-                        ? profilePath_4 
-                        : Path.Combine(profilePath_4, dir);
+                        ? numberedProfilePath 
+                        : Path.Combine(numberedProfilePath, dir);
             }
 
             // check if directory "Profil 0" exists
             for (int i = 0; i <= 20; i++)
             {
-                string profilePath_5 = Path.Combine(profilePathChrome, "Profil " + i);
-                if (Directory.Exists(profilePath_5))
+                string numberedProfilePath = Path.Combine(profilePathChrome, "Profil " + i);
+                if (Directory.Exists(numberedProfilePath))
                     return string.IsNullOrEmpty(dir) 
-                        ? profilePath_5 
-                        : Path.Combine(profilePath_5, dir);
+                        ? numberedProfilePath 
+                        : Path.Combine(numberedProfilePath, dir);
             }
 
             // check if directory "Profil0" exists
             for (int i = 0; i <= 20; i++)
             {
-                string profilePath_6 = Path.Combine(profilePathChrome, "Profil" + i);
-                if (Directory.Exists(profilePath_6))
+                string numberedProfilePath = Path.Combine(profilePathChrome, "Profil" + i);
+                if (Directory.Exists(numberedProfilePath))
                     return string.IsNullOrEmpty(dir) 
-                        ? profilePath_6 
-                        : Path.Combine(profilePath_6, dir);
+                        ? numberedProfilePath 
+                        : Path.Combine(numberedProfilePath, dir);
             }
 
             G.log("Could not find Google Chrome appdata path.");
