@@ -9,7 +9,7 @@ namespace TTCommons.Utils
         /// <summary>
         /// Salt used to derive key and IV from the password.
         /// </summary>
-        static byte[] _bytes = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+        static byte[] _salt = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
         /// <summary>
         /// Encrypts text with the given password.
@@ -18,10 +18,10 @@ namespace TTCommons.Utils
         {
             //encode text and password
             byte[] toEncrypt = System.Text.Encoding.UTF8.GetBytes(text);
-            Rfc2898DeriveBytes r = new Rfc2898DeriveBytes(password, _bytes);
+            Rfc2898DeriveBytes keyDerivation = new Rfc2898DeriveBytes(password, _salt);
             //get key and IV from password
-            byte[] key = r.GetBytes(32);
-            byte[] iv = r.GetBytes(16);
+            byte[] key = keyDerivation.GetBytes(32);
+            byte[] iv = keyDerivation.GetBytes(16);
 
             //encrypt text
             byte[] encoded = Encrypt(toEncrypt, key, iv);
@@ -31,9 +31,9 @@ namespace TTCommons.Utils
 
         public static string Iv(string password)
         {
-            Rfc2898DeriveBytes r = new Rfc2898DeriveBytes(password, _bytes);
+            Rfc2898DeriveBytes keyDerivation = new Rfc2898DeriveBytes(password, _salt);
 
-            byte[] iv = r.GetBytes(16);
+            byte[] iv = keyDerivation.GetBytes(16);
 
             return Convert.ToBase64String(iv);
         }
@@ -43,7 +43,6 @@ namespace TTCommons.Utils
         /// </summary>
         public static byte[] Encrypt(byte[] data, byte[] key, byte[] iv)
         {
-            byte[] encrypted;
             //Use a memory stream
             using (MemoryStream ms = new MemoryStream())
             {
@@ -62,10 +61,8 @@ namespace TTCommons.Utils
                     }
                 }
                 //Get the result as byte array
-                encrypted = ms.ToArray();
+                return ms.ToArray();
             }
-
-            return encrypted;
         }
     }
 }
