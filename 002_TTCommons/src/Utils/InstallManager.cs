@@ -20,8 +20,7 @@ namespace TTCommons.Utils
         /// <returns></returns>
         public static bool IsBrowserActive(BrowserType type)
         {
-            bool installed = IsBrowserInstalled(type);
-            if (!installed)
+            if (!IsBrowserInstalled(type))
                 return false;
 
             switch (type)
@@ -44,10 +43,10 @@ namespace TTCommons.Utils
         public static List<BrowserType> GetInstalledBrowser()
         {
             List<BrowserType> list = new List<BrowserType>();
-            foreach (BrowserType bwt in Enum.GetValues(typeof (BrowserType)))
+            foreach (BrowserType browserType in Enum.GetValues(typeof (BrowserType)))
             {
-                if(IsBrowserInstalled(bwt))
-                    list.Add(bwt);
+                if(IsBrowserInstalled(browserType))
+                    list.Add(browserType);
             }
             return list;
         } 
@@ -206,9 +205,9 @@ namespace TTCommons.Utils
             }
 
             //Else look at the profile directory
-            string applicationStoetteData = BrowserManager.GetChromeBrowserAppDataPath();
+            string chromeAppDataPath = BrowserManager.GetChromeBrowserAppDataPath();
 
-            if (!Directory.Exists(applicationStoetteData))
+            if (!Directory.Exists(chromeAppDataPath))
             {
                 G.log("No Chrome installation found. #2");
                 return false;
@@ -218,7 +217,7 @@ namespace TTCommons.Utils
             FileStream stream = null;
             try
             {
-                stream = File.OpenWrite(applicationStoetteData + "\\Local State");
+                stream = File.OpenWrite(chromeAppDataPath + "\\Local State");
                 accessWithoutException = true;
             }
             catch (Exception e)
@@ -405,8 +404,7 @@ namespace TTCommons.Utils
 
         private static string GetChromeBrowserVersion()
         {
-            string chromeVersion = ChromeSettings.GetSetting("extensions.last_chrome_version");
-            return chromeVersion;
+            return ChromeSettings.GetSetting("extensions.last_chrome_version");
         }
 
         private static string GetFirefoxBrowserVersion()
