@@ -217,7 +217,7 @@ namespace Tests
             Registry.CurrentUser.CreateSubKey(@"Software\BadToolbar\Key").Close();
             var def = ScanNow().Single().Key;
 
-            DefinitionSource.IgnoreDefintion(def);
+            DefinitionSource.IgnoreDefinition(def);
             CrapSource.Instance.RemoveUnwantedStuff(def);
             Assert.Empty(CrapSource.Instance.List);
             Assert.Empty(ScanNow());

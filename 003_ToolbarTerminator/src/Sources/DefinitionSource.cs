@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using AbSettings;
 using Newtonsoft.Json;
@@ -25,7 +24,7 @@ namespace ToolbarTerminator.Sources
 
         public static List<CrapDefinition> Definitions => _definitions;
 
-        public static void AddDefintion(CrapDefinition def)
+        public static void AddDefinition(CrapDefinition def)
         {
             _definitions.Add(def);
         }
@@ -34,7 +33,7 @@ namespace ToolbarTerminator.Sources
         /// The name is saved before the definition leaves the current list, so it stays skipped
         /// after Reload.
         /// </summary>
-        public static void IgnoreDefintion(CrapDefinition def)
+        public static void IgnoreDefinition(CrapDefinition def)
         {
             G.log("Ignoring Definition: " + def.Name);
 
@@ -115,7 +114,7 @@ namespace ToolbarTerminator.Sources
 
                     newDef.HomepageUrls = GetListOfStrings(unwantedDict, "HomepageUrls");
 
-                    AddDefintion(newDef);
+                    AddDefinition(newDef);
                 }
             }
 
@@ -131,15 +130,13 @@ namespace ToolbarTerminator.Sources
 
         private static List<string> GetListOfStrings(IDictionary<string, object> dict, string key)
         {
-            Converter<object, string> conv = input => input as string;
-
             if (!dict.ContainsKey(key)) return null;
 
             // The value must be a List<object>. Non-string elements become null entries, so the
             // list length is preserved.
             var objectList = dict[key] as List<object>;
             if (objectList == null) return null;
-            return objectList.ConvertAll(conv);
+            return objectList.ConvertAll(input => input as string);
         }
     }
 }

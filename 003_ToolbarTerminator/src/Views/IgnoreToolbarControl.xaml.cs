@@ -18,7 +18,7 @@ namespace ToolbarTerminator.Views
         private void YesClick(object sender, RoutedEventArgs e)
         {
             var def = OverviewModel.Instance.IgnoreToolbarDef;
-            DefinitionSource.IgnoreDefintion(def);
+            DefinitionSource.IgnoreDefinition(def);
             CrapSource.Instance.RemoveUnwantedStuff(def);
             OverviewModel.Instance.IgnoreToolbarDef = null;
         }
