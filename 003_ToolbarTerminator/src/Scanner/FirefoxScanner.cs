@@ -26,7 +26,7 @@ namespace ToolbarTerminator.Scanner
                 return;
 
             _url = HomepageHelper.GetFirefoxHomepage();
-            _hprFf = HomepageHelper.GetFirefoxExtenstionhpr_ff();
+            _hprFf = HomepageHelper.GetFirefoxExtensionHprFf();
             _newTabUrl = HomepageHelper.GetFirefoxNewTabUrl();
 
             var defs = DefinitionSource.Definitions;

@@ -291,9 +291,9 @@ namespace ToolbarTerminator.Scanner
                         {
                             G.log("Found IE Search Scope \"" + searchProviderName + "\"");
                             // The provider is identified by its full registry key path.
-                            var ieSarchProvider = new IESearchProvider(searchProviderKey.Name);
+                            var ieSearchProvider = new IESearchProvider(searchProviderKey.Name);
 
-                            CrapSource.Instance.AddUnwantedStuff(def, ieSarchProvider);
+                            CrapSource.Instance.AddUnwantedStuff(def, ieSearchProvider);
                         }
                     }
 

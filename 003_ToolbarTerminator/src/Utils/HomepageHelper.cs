@@ -53,7 +53,7 @@ namespace ToolbarTerminator.Utils
         /// <summary>
         /// The homepage an extension keeps in its preference named for hpr_ff.
         /// </summary>
-        public static string GetFirefoxExtenstionhpr_ff()
+        public static string GetFirefoxExtensionHprFf()
         {
             return GetFirefoxPreference(name => name.Contains("hpr_ff"));
         }
