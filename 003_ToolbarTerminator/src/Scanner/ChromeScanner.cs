@@ -57,8 +57,7 @@ namespace ToolbarTerminator.Scanner
 
                 AbSettings.G.log("Found Chrome Homepage: " + url);
 
-                var hp = new ChromeHomepage();
-                CrapSource.Instance.AddUnwantedStuff(def, hp);
+                CrapSource.Instance.AddUnwantedStuff(def, new ChromeHomepage());
                 break;
             }
 
@@ -66,21 +65,21 @@ namespace ToolbarTerminator.Scanner
 
         private static void FindPluginsByRegistry(CrapDefinition def)
         {
-            var regTests = new[] // 32 / 64 bit handling
+            var extensionKeys = new[] // 32 / 64 bit handling
             {
                 @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\Google\Chrome\Extensions", 
                 @"HKEY_LOCAL_MACHINE\SOFTWARE\Google\Chrome\Extensions", 
                 @"HKEY_CURRENT_USER\SOFTWARE\Google\Chrome\Extensions"
             };
 
-            foreach (var regTest in regTests)
+            foreach (var extensionKey in extensionKeys)
             {
-                var k = TTCommons.Utils.RegistryHelper.OpenRegKey(regTest, false);
-                if (k == null)
+                var key = TTCommons.Utils.RegistryHelper.OpenRegKey(extensionKey, false);
+                if (key == null)
                     continue;
 
                 // Chrome registers extensions as subkeys named by id, compared here ignoring case.
-                var regKeys = k.GetSubKeyNames();
+                var regKeys = key.GetSubKeyNames();
 
                 foreach (var regKey in regKeys)
                 {
@@ -97,28 +96,26 @@ namespace ToolbarTerminator.Scanner
                     }
                 }
 
-                k.Close();
+                key.Close();
             }
         }
 
         private static void FindPluginsByFileSystem(string profilePath, CrapDefinition def)
         {
-            var filePath = profilePath + "\\Extensions";
-            var file = new DirectoryInfo(filePath);
+            var extensionsPath = profilePath + "\\Extensions";
+            var extensionsFolder = new DirectoryInfo(extensionsPath);
 
-            if (!file.Exists)
+            if (!extensionsFolder.Exists)
                 return;
 
-            var directories = file.GetDirectories();
+            var directories = extensionsFolder.GetDirectories();
             foreach (var directory in directories)
             {
                 // Folders under Extensions are named by extension id, which is why the name is
                 // compared to each id.
-                var regKey = directory.Name;
-
                 foreach (var pluginId in def.ChromePluginId)
                 {
-                    if (!string.Equals(regKey, pluginId, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(directory.Name, pluginId, StringComparison.OrdinalIgnoreCase))
                         continue;
 
                     AbSettings.G.log("Found Chrome File-Plugin: " + pluginId);

@@ -68,8 +68,7 @@ namespace ToolbarTerminator.Scanner
                 if (!_url.Contains(homepageUrl) && !_hprFf.Contains(homepageUrl) && !_newTabUrl.Contains(homepageUrl))
                     continue;
 
-                var hp = new FirefoxHomepage();
-                CrapSource.Instance.AddUnwantedStuff(def, hp);
+                CrapSource.Instance.AddUnwantedStuff(def, new FirefoxHomepage());
 
                 // Stops after the first matching URL, so a definition queues at most one
                 // FirefoxHomepage.
@@ -81,9 +80,9 @@ namespace ToolbarTerminator.Scanner
         {
             // The name has no wildcards, so this finds only a folder with that exact name, and
             // only the first result is used.
-            var arr = folder.GetDirectories("searchplugins");
-            if (arr.Length > 0)
-                FindSearchProvider(def, arr[0]);
+            var searchPlugins = folder.GetDirectories("searchplugins");
+            if (searchPlugins.Length > 0)
+                FindSearchProvider(def, searchPlugins[0]);
 
             var extensions = folder.GetDirectories("extensions");
             if (extensions.Length > 0)
@@ -97,34 +96,33 @@ namespace ToolbarTerminator.Scanner
 
             // Firefox stores extension ids as value names under these keys, not as subkeys, so
             // each id is looked up with GetValue.
-            var regTests = new[] // 32 / 64 bit handling
+            var extensionKeys = new[] // 32 / 64 bit handling
             {
                 @"HKEY_CURRENT_USER\Software\Mozilla\Firefox\Extensions",
                 @"HKEY_LOCAL_MACHINE\Software\Mozilla\Firefox\Extensions",
                 @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\Mozilla\Firefox\Extensions"
             };
 
-            foreach (var regTest in regTests)
+            foreach (var extensionKey in extensionKeys)
             {
-                var k = TTCommons.Utils.RegistryHelper.OpenRegKey(regTest, false);
-                if (k == null)
+                var key = TTCommons.Utils.RegistryHelper.OpenRegKey(extensionKey, false);
+                if (key == null)
                     continue;
 
-                foreach (var value in def.FirefoxPluginId)
+                foreach (var pluginId in def.FirefoxPluginId)
                 {
-                    var myValue = k.GetValue(value);
                     // Each key holding the value queues its own entry, so an id present in both
                     // HKLM views is queued twice.
-                    if (myValue != null)
+                    if (key.GetValue(pluginId) != null)
                     {
-                        AbSettings.G.log("Found Reg Key: " + k.Name + "\\" + value);
+                        AbSettings.G.log("Found Reg Key: " + key.Name + "\\" + pluginId);
 
-                        var regPlugin = new FirefoxRegPlugin(k.Name, value);
+                        var regPlugin = new FirefoxRegPlugin(key.Name, pluginId);
                         CrapSource.Instance.AddUnwantedStuff(def, regPlugin);
                     }
                 }
 
-                k.Close();
+                key.Close();
             }
         }
 
@@ -175,11 +173,11 @@ namespace ToolbarTerminator.Scanner
 
                 foreach (var file in files)
                 {
-                    var fContent = File.ReadAllText(file.FullName);
+                    var content = File.ReadAllText(file.FullName);
                     // Matching "ShortName>" + name + "</" covers a prefixed tag as well, so "Foo"
                     // matches both <ShortName>Foo</ShortName> and
                     // <os:ShortName>Foo</os:ShortName>.
-                    if (!fContent.Contains("ShortName>" + searchProviderName + "</"))
+                    if (!content.Contains("ShortName>" + searchProviderName + "</"))
                         continue;
 
                     AbSettings.G.log("Found Firefox Search Provider \"" + searchProviderName + "\"");
