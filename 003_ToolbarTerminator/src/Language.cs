@@ -314,9 +314,7 @@ namespace ToolbarTerminator
                     }
                 }
                 //write the file to the appropriate directory (Autorun-Relative)
-                string s = "../../default.lang";
-
-                AbFlexTrans.AbFlexTrans.WriteToFile(li, s);
+                AbFlexTrans.AbFlexTrans.WriteToFile(li, "../../default.lang");
             }
 
 
@@ -348,9 +346,7 @@ namespace ToolbarTerminator
                     }
                 }
                 //write the file to the appropriate directory (Autorun-Relative)
-                string s = "../../de.lang";
-
-                AbFlexTrans.AbFlexTrans.WriteToFile(li, s);
+                AbFlexTrans.AbFlexTrans.WriteToFile(li, "../../de.lang");
             }
         }
 
@@ -1216,8 +1212,7 @@ namespace ToolbarTerminator
                 // Example: culture "de" gives "ManualName_de". A null culture gives "ManualName_",
                 // which matches no setting.
                 string manualSetting = "ManualName_" + this.GetLanguageShortLettersLowercase();
-                string res = (string)typeof(ToolbarTerminator.Properties.Settings).GetProperty(manualSetting).GetValue(C.S, null);
-                return res;
+                return (string)typeof(ToolbarTerminator.Properties.Settings).GetProperty(manualSetting).GetValue(C.S, null);
             }
             catch (Exception)
             {
@@ -1239,8 +1234,7 @@ namespace ToolbarTerminator
                 // GetProperty matches case-sensitively, so the stripped name must match the
                 // property casing exactly. A property that exists but holds null returns null, not
                 // fallbackValue.
-                string res = (string)typeof(ToolbarTerminator.Language).GetProperty(toolbarProperty).GetValue(this, null);
-                return res;
+                return (string)typeof(ToolbarTerminator.Language).GetProperty(toolbarProperty).GetValue(this, null);
             }
             catch (Exception)
             {
