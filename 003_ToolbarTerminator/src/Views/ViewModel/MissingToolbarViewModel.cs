@@ -234,10 +234,10 @@ namespace ToolbarTerminator.Views.ViewModel
                     foreach (string subKey in subNames)
                     {
                         RegistryKey subOpen = key.OpenSubKey(subKey);
-                        var name2 = (string)subOpen.GetValue("DisplayName");
-                        if (name2 != null)
+                        var displayName = (string)subOpen.GetValue("DisplayName");
+                        if (displayName != null)
                         {
-                            message.AppendLine("    " + subKey + ": " + name2);
+                            message.AppendLine("    " + subKey + ": " + displayName);
                         }
                         else
                         {
@@ -469,10 +469,10 @@ namespace ToolbarTerminator.Views.ViewModel
             message.AppendLine(HomepageHelper.GetFirefoxHomepage());
             message.Append("    Chrome Homepage: ");
             message.AppendLine(HomepageHelper.GetChromeHomePage());
-            foreach (var sp in HomepageHelper.GetChromeStartupPages())
+            foreach (var startupPage in HomepageHelper.GetChromeStartupPages())
             {
                 message.Append("    Chrome Startup Page: ");
-                message.AppendLine(sp);
+                message.AppendLine(startupPage);
             }
 
             message.AppendLine();
@@ -520,7 +520,7 @@ namespace ToolbarTerminator.Views.ViewModel
         {
             message.AppendLine("Running Processes: ");
 
-            var wmiQuery = string.Format("select Name, CommandLine from Win32_Process");
+            var wmiQuery = "select Name, CommandLine from Win32_Process";
             var searcher = new ManagementObjectSearcher(wmiQuery);
             var retObjectCollection = searcher.Get();
             foreach (ManagementObject retObject in retObjectCollection)
