@@ -19,7 +19,7 @@ namespace ToolbarTerminator.Views
 		    InitializeComponent();
 		}
 
-		private void Link_Click(object sender, EventArgs e)
+		private void Link_Check_For_Updates(object sender, EventArgs e)
 		{
 			// The cursor is reset straight after CheckForUpdates returns, so it shows the wait
 			// state only while that call blocks.
@@ -28,7 +28,7 @@ namespace ToolbarTerminator.Views
 			Cursor = Cursors.Arrow;
 		}
 
-		private void Link_Click_1(object sender, EventArgs e)
+		private void Link_Open_Logs(object sender, EventArgs e)
 		{
 		    // Opens the folder holding the log file, not the log file itself.
 		    AbGui.Helper.CreateProcess(Path.GetDirectoryName(AbSettings.G.GetLogFilePath()));
