@@ -16,12 +16,12 @@ namespace ToolbarTerminator.Views
 
             // Unlike ToolbarsFoundBallon, no close or button command is set here; only
             // UniqueIgnoreKey is given.
-            BalloonModel binding = new BalloonModel()
+            BalloonModel model = new BalloonModel()
             {
                 UniqueIgnoreKey = "NoToolbarFoundNotification",
             };
 
-            this.DataContext = binding;
+            this.DataContext = model;
         }
     }
 }

@@ -48,8 +48,8 @@ namespace ToolbarTerminator.Views
             Button link = (Button)sender;
             // Each row is bound to a list entry of this pair type; the cast throws if the list's
             // items change type.
-            var def = (KeyValuePair<CrapDefinition, CrapListItem>)link.DataContext;
-            var toolbar = def.Key;
+            var entry = (KeyValuePair<CrapDefinition, CrapListItem>)link.DataContext;
+            var toolbar = entry.Key;
             OverviewModel.Instance.IgnoreToolbarDef = toolbar;
         }
 

@@ -15,7 +15,7 @@ namespace ToolbarTerminator.Views
         {
             this.InitializeComponent();
 
-            BalloonModel binding = new BalloonModel()
+            BalloonModel model = new BalloonModel()
             {
                 CloseCommand = new DelegateCommand( o => Environment.Exit( 0 ) ),
                 ButtonCommand = new DelegateCommand( o =>
@@ -29,7 +29,7 @@ namespace ToolbarTerminator.Views
                 } )
             };
 
-            this.DataContext = binding;
+            this.DataContext = model;
         }
     }
 }

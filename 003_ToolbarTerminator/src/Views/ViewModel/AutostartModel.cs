@@ -64,7 +64,7 @@ namespace ToolbarTerminator.Views.ViewModel
         {
             IsScanning = true;
             _scanner = new AutostartScanner();
-            _scanner.ScannerCompleted += new CrapScanner.ScannerCompleteHandler( FinishedScanner );
+            _scanner.ScannerCompleted += FinishedScanner;
             _scanner.Scan();
         }
 
