@@ -260,13 +260,13 @@ namespace ToolbarTerminator.Scanner
                 FindSearchScopeInKey(def, rootKeyLocalMachine);
                 rootKeyLocalMachine?.Close();
 
-                RegistryKey rootKeyCurrentUser64 = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
-                FindSearchScopeInKey(def, rootKeyCurrentUser64);
-                rootKeyCurrentUser64?.Close();
+                RegistryKey rootKeyCurrentUserWow6432 = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
+                FindSearchScopeInKey(def, rootKeyCurrentUserWow6432);
+                rootKeyCurrentUserWow6432?.Close();
 
-                RegistryKey rootKeyLocalMachine64 = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
-                FindSearchScopeInKey(def, rootKeyLocalMachine64);
-                rootKeyLocalMachine64?.Close();
+                RegistryKey rootKeyLocalMachineWow6432 = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Internet Explorer\SearchScopes\");
+                FindSearchScopeInKey(def, rootKeyLocalMachineWow6432);
+                rootKeyLocalMachineWow6432?.Close();
             }
         }
         private static void FindSearchScopeInKey(CrapDefinition def, RegistryKey searchKey)

@@ -26,13 +26,13 @@ namespace ToolbarTerminator.Entities.Chrome
             // profiles are left alone.
             string path = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Google\Chrome\User Data\Default\Extensions";
 
-            var chromeExtension = new DirectoryInfo(path);
-            if (chromeExtension.Exists)
+            var extensionsFolder = new DirectoryInfo(path);
+            if (extensionsFolder.Exists)
             {
                 G.log("Looking for " + PluginId + " Directory...");
                 // PluginId is used as a search pattern, so wildcard characters in it would match
                 // more than one folder.
-                foreach (DirectoryInfo pluginDirectory in chromeExtension.GetDirectories(PluginId))
+                foreach (DirectoryInfo pluginDirectory in extensionsFolder.GetDirectories(PluginId))
                 {
                     try
                     {
