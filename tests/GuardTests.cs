@@ -70,7 +70,7 @@ namespace Tests
 
             var provider = _found.OfType<SearchProviderAddedModel>().Single();
             Assert.Equal(BrowserType.Firefox, provider.BrowserType);
-            Assert.Equal("hijack", provider.SeachProviderName);
+            Assert.Equal("hijack", provider.SearchProviderName);
             var changed = _found.OfType<ShortcutChangedModel>().Single();
             Assert.Equal(BrowserType.Chrome, changed.BrowserType);
             Assert.Equal("Google Chrome", changed.FileName);

@@ -6,7 +6,7 @@ namespace TTBackgroundGuard.Balloons.Models
     {
         public SearchProviderAddedModel(BrowserType browserType, string providerName) : base(browserType)
         {
-            SeachProviderName = providerName;
+            SearchProviderName = providerName;
             // Key ignores the provider name, so every provider for one browser shares
             // "TTBG.SearchProvider.Firefox".
             this.UniqueIgnoreKey = "TTBG.SearchProvider." + browserType;
@@ -16,6 +16,6 @@ namespace TTBackgroundGuard.Balloons.Models
         {
         }
 
-        public string SeachProviderName { get; private set; }
+        public string SearchProviderName { get; private set; }
     }
 }
