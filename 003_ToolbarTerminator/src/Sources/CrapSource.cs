@@ -472,19 +472,14 @@ namespace ToolbarTerminator.Sources
 
             var removingWindow = new RemovingWindow();
 
-            var jsonSerializerSettings = new JsonSerializerSettings
-            {
-                TypeNameHandling = TypeNameHandling.Objects
-            };
-
-            var rebootKeyList = JsonConvert.DeserializeObject<List<CrapItem>>(oldEntryValue, jsonSerializerSettings);
+            var rebootItems = JsonConvert.DeserializeObject<List<CrapItem>>(oldEntryValue, _serializerSettings);
 
             // The progress window appears only when there is work to do.
-            if (rebootKeyList.Any()) removingWindow.Show();
+            if (rebootItems.Any()) removingWindow.Show();
 
             var removalSuccessful = true;
 
-            foreach (var crapItem in rebootKeyList)
+            foreach (var crapItem in rebootItems)
             {
                 var removeValue = crapItem.Remove();
 
@@ -496,8 +491,8 @@ namespace ToolbarTerminator.Sources
             // Shutdown.
             if (!removalSuccessful)
             {
-                G.Sk.SetEntry("RemoveOnReboot", JsonConvert.SerializeObject(rebootKeyList,
-                    jsonSerializerSettings));
+                G.Sk.SetEntry("RemoveOnReboot", JsonConvert.SerializeObject(rebootItems,
+                    _serializerSettings));
 
                 RebootHelper.AddRuntime();
                 RebootHelper.Restart(true);
